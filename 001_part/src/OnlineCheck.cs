@@ -47,10 +47,10 @@ public class OnlineCheck : MonoBehaviour {
         // startup.
         timeCounter = Mathf.CeilToInt(Time.time); 
         print(timeCounter);
-        if(timeCounter>3){
+        // Not while a further offline start is closing, so that its Start coroutine lives to quit; a
+        // return to this scene later on is no start.
+        if(timeCounter>3 && (connection || isOnlineCounter < 1 || Time.timeSinceLevelLoad < Time.time)){
             optionObject.gameObject.SetActive(true);
-            // Destroying this object also ends the Start coroutine, so the quit after ten seconds
-            // is never reached once the options object appears.
             Destroy(this.gameObject);
 
         }
