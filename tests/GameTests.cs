@@ -11,13 +11,15 @@ using Object = UnityEngine.Object;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test starts the game afresh through the start's scene layout, offline, with its own PlayerPrefs file.
-public class GameTests {
+public class GameTests : IDisposable {
 	public GameTests () {
 		PlayerPrefs.path = Path.GetTempFileName();
 		CarMain.changeCamera = CarMain.changeQuality = CarMain.slowMotion = false;
 		Proxy(false);
 		Scenes.Start();
 	}
+
+	public void Dispose () { File.Delete(PlayerPrefs.path); }
 
 	// The check's request goes through the default proxy: a loopback listener that answers, or a closed port.
 	static void Proxy (bool online) {
