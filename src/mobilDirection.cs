@@ -43,7 +43,7 @@ print(direksiyonEgim);
 	if (direksiyonTutuluyor) {	
 		 // If the tracked finger is absent this frame the position stays at zero, which is then
 		 // read as a point at the screen corner.
-		 Vector2 parmakPozisyonu = default(Vector2);
+		 Vector2 parmakPozisyonu = Vector2.zero;
    		 foreach (Touch touch in Input.touches) {
 			if (touch.fingerId == parmakId) {
 			parmakPozisyonu = touch.position ;

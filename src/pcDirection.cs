@@ -31,9 +31,8 @@ public float EgimiAl () { return direksiyonEgim / maksimumDonusAcisi; }
 void Update () {							
 print(direksiyonEgim);
 	if (direksiyonTutuluyor) {					
-			Vector2 parmakPozisyonu;
 			// Mouse position is already in screen space, matching direksiyonMerkez.
-			parmakPozisyonu = Input.mousePosition;
+			Vector2 parmakPozisyonu = Input.mousePosition;
 		float direksiyonYeniEgim = Vector2.Angle(Vector2.up, parmakPozisyonu - direksiyonMerkez);
 		if (Vector2.Distance(parmakPozisyonu, direksiyonMerkez) > 20.0f) { 
 			if (parmakPozisyonu.x > direksiyonMerkez.x) direksiyonEgim -= direksiyonYeniEgim - direksiyonEskiEgim;
@@ -51,7 +50,7 @@ print(direksiyonEgim);
 		if (direksiyonKonum.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y))){
 			direksiyonTutuluyor = true;
 			// Seeds the previous angle so the grab frame adds no jump.
-			direksiyonEskiEgim = Vector2.Angle(Vector2.up, (Vector2)(Input.mousePosition - (Vector3)direksiyonMerkez));}
+			direksiyonEskiEgim = Vector2.Angle(Vector2.up, (Vector2)Input.mousePosition - direksiyonMerkez);}
 	if(!Mathf.Approximately(0.0f, direksiyonEgim)) {
 			float yeniEgim = direksiyonDuzelmeHizi * Time.deltaTime;
 			if (Mathf.Abs(yeniEgim) > Mathf.Abs(direksiyonEgim)) direksiyonEgim = 0.0f;
