@@ -78,10 +78,10 @@ foreach (Touch touch in Input.touches) {
 if(!Mathf.Approximately(0.0f, direksiyonEgim)) {
 			// Returns at direksiyonDuzelmeHizi degrees per second, e.g. 200 * 0.02 = 4 degrees per
 			// frame; the snap to zero stops it overshooting.
-			float yeniEgim = direksiyonDuzelmeHizi * Time.deltaTime;
-			if (Mathf.Abs(yeniEgim) > Mathf.Abs(direksiyonEgim)) direksiyonEgim = 0.0f;
-			else if (direksiyonEgim > 0.0f) direksiyonEgim -= yeniEgim;
-			else direksiyonEgim += yeniEgim;
+			float duzelmeAdimi = direksiyonDuzelmeHizi * Time.deltaTime;
+			if (Mathf.Abs(duzelmeAdimi) > Mathf.Abs(direksiyonEgim)) direksiyonEgim = 0.0f;
+			else if (direksiyonEgim > 0.0f) direksiyonEgim -= duzelmeAdimi;
+			else direksiyonEgim += duzelmeAdimi;
 		}
 	}
 }

@@ -52,10 +52,10 @@ print(direksiyonEgim);
 			// Seeds the previous angle so the grab frame adds no jump.
 			direksiyonEskiEgim = Vector2.Angle(Vector2.up, (Vector2)Input.mousePosition - direksiyonMerkez);}
 	if(!Mathf.Approximately(0.0f, direksiyonEgim)) {
-			float yeniEgim = direksiyonDuzelmeHizi * Time.deltaTime;
-			if (Mathf.Abs(yeniEgim) > Mathf.Abs(direksiyonEgim)) direksiyonEgim = 0.0f;
-			else if (direksiyonEgim > 0.0f) direksiyonEgim -= yeniEgim;
-			else direksiyonEgim += yeniEgim;
+			float duzelmeAdimi = direksiyonDuzelmeHizi * Time.deltaTime;
+			if (Mathf.Abs(duzelmeAdimi) > Mathf.Abs(direksiyonEgim)) direksiyonEgim = 0.0f;
+			else if (direksiyonEgim > 0.0f) direksiyonEgim -= duzelmeAdimi;
+			else direksiyonEgim += duzelmeAdimi;
 		}
 	}
 }
